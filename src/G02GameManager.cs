@@ -22,10 +22,9 @@ public class G02GameManager : MonoBehaviour {
 			// 7.
 			if (Random.Range(0, 100) < 10)
 			{
-				GameObject myShip = 
-						Instantiate(enemyTemplate, 
-							new Vector3(20, Random.Range(-8, 8), 0), 
-							enemyTemplate.transform.rotation) as GameObject;
+				Instantiate(enemyTemplate, 
+						new Vector3(20, Random.Range(-8, 8), 0), 
+						enemyTemplate.transform.rotation);
 			}
 		}
 		else

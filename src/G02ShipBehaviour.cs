@@ -33,9 +33,6 @@ public class G02ShipBehaviour : MonoBehaviour {
 	
 	void Shoot()
 	{	// create bullet object in same place as player
-		GameObject myBullet = 
-				Instantiate(bulletTemplate, transform.position, bulletTemplate.transform.rotation) 
-				as GameObject;
-		
+		Instantiate(bulletTemplate, transform.position, bulletTemplate.transform.rotation);
 	}
 }
