@@ -11,7 +11,7 @@ public class G01TileBehaviour : MonoBehaviour {
 	public bool isOn;
 	
 	private G01TileManager tileManagerScript;
-	private int mFlippingTile;
+	private int mQueuedFlips;
 	private float mAngleFlipped;
 	
 	// Use this for initialization
@@ -22,7 +22,7 @@ public class G01TileBehaviour : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (mFlippingTile > 0)
+		if (mQueuedFlips > 0)
 		{
 			float angleDeg = Time.deltaTime * 200;
 			transform.Rotate(angleDeg, 0, 0);
@@ -33,7 +33,7 @@ public class G01TileBehaviour : MonoBehaviour {
 			if (mAngleFlipped >= 180)
 			{
 				transform.Rotate(180 - mAngleFlipped, 0, 0);	// tidy orientation to an integer number of flips
-				mFlippingTile--;
+				mQueuedFlips--;
 				mAngleFlipped = 0;
 			}
 		}
@@ -49,7 +49,7 @@ public class G01TileBehaviour : MonoBehaviour {
 	
 	public void FlipTile()
 	{
-		mFlippingTile++;
+		mQueuedFlips++;
 		isOn = !isOn;
 	}
 	
